@@ -1,0 +1,462 @@
+using UnityEngine;
+
+/// <summary>
+/// Foggy preset: on each initWeather call it samples TimeControl once and pushes sky, sun, tree,
+/// cloud, foliage, star and fog settings to every tagged object in the scene.
+/// </summary>
+public class Fog : MonoBehaviour
+{
+    Sky sky;
+    TimeControl tc;
+    HomeSwitch hs;
+
+    private float _msNow, _sNow;
+    private int _mNow;
+    private float aTime;
+
+    private int _nightMin, _nightMinNow, _dayMin, _dayMinNow;
+    private bool _daynightcheck;
+    private int _tSunrise, _tSunset;
+
+    private Color leavescolor;
+    private Color cloudcolor;
+    private Color raincolor;
+    private Color fogcolor; 
+    private Color snowcolor;
+
+    private Color skycolor = new Color32(255, 255, 255, 255);
+
+    private float sLigh;
+
+    void Start()
+    {
+        // Sky, HomeSwitch and TimeControl are looked up once here, so initWeather must not run
+        // before Start or these references are still null.
+        sky = FindObjectOfType(typeof(Sky)) as Sky;
+        hs = FindObjectOfType(typeof(HomeSwitch)) as HomeSwitch;
+        tc = FindObjectOfType(typeof(TimeControl)) as TimeControl;
+    }
+        
+    public void initWeather()
+    {
+        _msNow = tc.msNow;
+        _sNow = tc.sNow;
+        _mNow = tc.mNow;
+        _dayMin = tc.dayMin;
+        _dayMinNow = tc.dayMinNow;
+        _nightMin = tc.nightMin;
+        _nightMinNow = tc.nightMinNow;
+        _daynightcheck = tc.daynightcheck;
+        _tSunrise = tc.tSunrise;
+        _tSunset = tc.tSunset;
+
+        // Minutes, seconds and milliseconds are summed into one float, so every threshold below
+        // compares against whole units of _mNow with the smaller parts as a fractional tail.
+        aTime = _mNow + _sNow + _msNow;
+
+        buildWeather();
+    }
+
+    /// <summary>
+    /// Settings are written unconditionally first, then the matching time band overwrites them;
+    /// outside every band the sky keeps only these defaults plus whatever the previous call left.
+    /// </summary>
+    private void buildWeather()
+    {
+        sky.Day.Color = skycolor;
+        controlFlock(false);
+        setSkyVector(190);
+
+        //DayStart----------------------------------------------
+        if (!_daynightcheck)
+        {
+            // ntime is the length of the pre-sunrise fade and rtime the post-sunset fade, in the
+            // same units as aTime.
+            float ntime = 15.0f, rtime = 10.0f;
+            // aTime of exactly 0 matches no band, because the test is strictly greater than zero.
+            if (aTime > 0 && aTime < _tSunrise - ntime)//00:00 ~ nightstart
+            {
+                //Sky Control
+                setSkyVector(190);
+                // TimeOfDay ramps linearly from 0 at aTime 0 to 4.5 when the pre-sunrise fade
+                // begins; with _tSunrise 75 and ntime 15, aTime 30 gives 4.5/60*30 = 2.25.
+                sky.Cycle.TimeOfDay = (4.5f / (_tSunrise - ntime)) * aTime;
+                sky.Day.RayleighMultiplier = 2.0f;
+                sky.Day.MieMultiplier = 0.05f;
+                sky.Day.Brightness = 5;
+                sky.Day.Haziness = 0.5f;
+                sky.Sun.LightIntensity = 0;
+                sky.Sun.Coloring = 0.0f;
+
+                sunLight(0);
+                sunFlare(0);
+
+                //Coloring
+                colorClouds(20);
+                colorLeaves(20);
+                lightTree(0.0f);
+
+                //Stars__________
+                starsRender(false);
+                starsCount(0);
+                colorFog(110);
+            }
+            // Covers the last ntime units before sunrise; lftimer climbs from 0 to ntime as
+            // sunrise nears.
+            if (aTime < _tSunrise && (aTime+ntime) >= _tSunrise)//--night start
+            {
+                float lstimer = _tSunrise - aTime;
+                float lftimer = ntime - lstimer;
+                //Sky Control
+                setSkyVector(190);
+                sky.Cycle.TimeOfDay = 4.5f + (0.5f / ntime) * lftimer;
+                sky.Day.RayleighMultiplier = 1.0f;
+                sky.Day.MieMultiplier = 0.05f;
+                sky.Day.Brightness = 5;
+                sky.Day.Haziness = 0.5f;
+                sky.Sun.LightIntensity = 0.3f;
+                sky.Sun.Coloring = 0.0f;
+
+                // The integer division (99 - 20) is done before dividing by the float ntime, so
+                // the step is 79/15 per unit; at lftimer 15 clouds reach 99.
+                float m1 = 20 + ((99 - 20) / ntime)*lftimer;
+                colorClouds((int)m1);
+                //Light Setting....
+                sunLight(0);
+                sunFlare(0);
+                float lcolor = 20 + ((90 - 20) / ntime) * lftimer;
+                colorLeaves((int)lcolor);
+                float m2 = (0.1f / ntime) * lftimer;
+                lightTree(m2);
+
+                //Stars__________
+                starsRender(false);
+                starsCount(0);
+                // Fog brightens from 110 to 219 across the fade, matching the value used through
+                // the day branch below.
+                float m3 = (110 + ((219 - 110) / ntime) * lftimer);
+                colorFog((int)m3);
+            }
+            // Both ends are inclusive, so aTime exactly equal to _tSunset + rtime is handled here
+            // with lftimer 0, giving the night values 20 and 110.
+            if (aTime >= _tSunset && aTime <= (_tSunset + rtime)) // day ending1
+            {
+                //Sky Control
+                float ltimer = aTime - _tSunset;
+                // lftimer counts down from rtime to 0 after sunset, so every ramp here runs from
+                // its day value back to its night value.
+                float lftimer = rtime - ltimer;
+                setSkyVector(210);
+                sky.Cycle.TimeOfDay = 4.5f + (0.5f / rtime) * lftimer;
+                sky.Day.RayleighMultiplier = 1.0f;
+                sky.Day.MieMultiplier = 0.05f;
+                sky.Day.Brightness = 5;
+                sky.Day.Haziness = 0.5f;
+                sky.Sun.LightIntensity = 0.3f;
+                sky.Sun.Coloring = 0.0f;
+
+                //Cloud-----------
+                sunLight(0);
+                sunFlare(0);
+                float c1 = 20 + ((99 - 20) / rtime) * lftimer;
+                colorClouds((int)c1);
+                //Light Setting....
+                float c2 = 20 + ((90 - 20) / rtime) * lftimer;
+                colorLeaves((int)c2);
+                lightTree(0.0f);
+
+                //Stars__________
+                starsRender(false);
+                starsCount(0);
+                // Fog goes from 160 at sunset to 110 at the end of the fade, not from 219; the
+                // sunset branch of the other half ends at 160 too.
+                float m5 = (110 + ((160 - 110) / rtime) * lftimer);
+                colorFog((int)m5);
+            }
+            // The literal 10 equals rtime here, so this picks up right where the fade above stops.
+            if (aTime > (_tSunset + 10))//night start
+            {
+                setSkyVector(210);
+                //Sky Control
+                sky.Cycle.TimeOfDay = 4.5f;
+                sky.Day.RayleighMultiplier = 1.0f;
+                sky.Day.MieMultiplier = 0.05f;
+                sky.Day.Brightness = 5;
+                sky.Day.Haziness = 0.5f;
+                sky.Sun.LightIntensity = 0.0f;
+                sky.Sun.Coloring = 0.0f;
+
+                sunLight(0);
+                sunFlare(0);
+                colorClouds(20);
+                colorLeaves(20);
+                lightTree(0.0f);
+
+                //Stars__________
+                starsCount(0);
+                starsRender(true);
+                colorFog(110);
+            }
+
+
+        }//DayStart
+        //------------------------------------------------------
+        //NightStart
+
+        if (_daynightcheck)
+        {
+            controlFlock(false);
+            float ntime = 15.0f, rtime = 5.0f;
+            float dynitimer = ntime + rtime;
+            // Sunrise fade: ltimer grows from 0 to rtime; the first unit ramps the sun in, the
+            // rest ramps only the tree light.
+            if (aTime >= _tSunrise && aTime <= (_tSunrise + rtime))// rising1
+            {
+                float ltimer = aTime - _tSunrise;
+                float lftimer = rtime - ltimer;
+
+                setSkyVector(190);
+                // Sky Control
+                sky.Cycle.TimeOfDay = 5.0f;
+                sky.Day.RayleighMultiplier = 1.0f;
+                // Mie scattering climbs from 0.05 to 0.5, which is the value held through the day
+                // branch.
+                sky.Day.MieMultiplier = 0.05f + (0.45f / rtime) * ltimer;
+                sky.Day.Brightness = 5;
+                sky.Day.Haziness = 0.5f;
+                sky.Sun.LightIntensity = 0.3f;
+                sky.Sun.Coloring = 0.0f;
+
+                //Clouds
+                float m1 = 99;
+                colorClouds((int)m1);
+                if (ltimer <= 1)
+                {
+                    // Sun Light...
+                    float m2 = 0.6f * ltimer;
+                    sunLight(m2);
+                    float m3 = 0;
+                    sunFlare(m3);
+                    //Coloring
+                    float m4 = (90 + 106 * ltimer);
+                    colorLeaves((int)m4);
+                    float m5 = 0.3f * ltimer;
+                    lightTree(m5);
+                }
+                else
+                {
+                    sunLight(0.6f);
+                    sunFlare(0);
+                    float m4 = 196;
+                    colorLeaves((int)m4);
+                    // Tree light continues from 0.3 at ltimer 1 to 0.5 at ltimer rtime, the day
+                    // value.
+                    float m5 = 0.3f + (0.2f / (rtime - 1)) * (ltimer - 1);
+                    lightTree(m5);
+                }
+
+                 //Stars__________
+                starsRender(false);
+                starsCount(0);
+                colorFog(219);
+            }
+            if (aTime >= (_tSunrise+rtime) && aTime < (_tSunset - ntime))// day start -2pm
+            {
+                // The sky vector moves from 190 toward 210 across the day; with _dayMin 100 the
+                // span is 80, so each unit adds 0.25, and the integer 20 divided by the float span
+                // stays fractional.
+                float m6 = 190 + (20 / (_dayMin - dynitimer))*(_dayMinNow + _sNow - rtime);
+                setSkyVector(m6);
+                // Sky Control
+                sky.Cycle.TimeOfDay = 5.0f;
+                sky.Day.RayleighMultiplier = 1.0f;
+                sky.Day.MieMultiplier = 0.5f;
+                sky.Day.Brightness = 5;
+                sky.Day.Haziness = 0.5f;
+                sky.Sun.LightIntensity = 1.0f;
+                sky.Sun.Coloring = 0.0f;
+
+                //Light Setting....
+                float m2 = 0.6f;
+                sunLight(m2);
+                float m3 = 0;
+                sunFlare(m3);
+
+                //Cloud
+                float m4 = 99;
+                colorClouds((int)m4);
+                //Foliage Color
+                float m5 = 196;
+                colorLeaves((int)m5);
+                lightTree(0.5f);
+
+                //Stars__________
+                starsRender(false);
+                starsCount(0);
+                colorFog(219);
+            }
+            // gtimer counts down from ntime to 0 as sunset nears, and rgtimer is its complement.
+            if (aTime >= (_tSunset - ntime) && aTime < _tSunset)//sunset......
+            {
+                float gtimer = _tSunset - aTime;
+                float rgtimer = ntime - gtimer;
+
+                setSkyVector(210);
+                // Sky Control
+                sky.Cycle.TimeOfDay = 5.0f;
+                sky.Day.RayleighMultiplier = 1.0f;
+                // Mie scattering falls from 0.5 at the start of the fade to 0.05 at sunset.
+                sky.Day.MieMultiplier = 0.05f + (0.45f / ntime) * gtimer;
+                sky.Day.Brightness = 10;
+                sky.Day.Haziness = 0.5f;
+                sky.Sun.LightIntensity = 0.3f;
+                sky.Sun.Coloring = 0.0f;
+
+                //Cloud
+                float m1 = 99;
+                colorClouds((int)m1);
+                // Only the final unit before sunset, where gtimer is at most 1, ramps the sun,
+                // leaves and fog down toward their dusk values.
+                if (rgtimer >= 14)
+                {
+                    // Sun Light...
+                    float m2 = 0.6f * gtimer;
+                    sunLight(m2);
+                    float m3 = 0;
+                    sunFlare(m3);
+                    //Coloring
+                    float m4 = (90 + 106 * gtimer);
+                    colorLeaves((int)m4);
+                    float m5 = 0.3f * gtimer;
+                    lightTree(m5);
+
+                    // At gtimer 1 fog is 219 and at gtimer 0 it is 160, the value the post-sunset
+                    // fade starts from.
+                    float c5 = (160 + 59 * gtimer);
+                    colorFog((int)c5);
+                }
+                else
+                {
+                    sunLight(0.6f);
+                    sunFlare(0);
+                    float m4 = 196;
+                    colorLeaves((int)m4);
+                    // Tree light eases from 0.5 at gtimer ntime down to 0.3 at gtimer 1.
+                    float m5 = 0.3f + (0.2f / (ntime - 1)) * (gtimer - 1);
+                    lightTree(m5);
+
+                    colorFog(219);
+                }  
+
+                //Stars__________
+                starsRender(false);
+                starsCount(0);
+            }
+        }//NightStart--
+    }
+
+    //Sky Controlers
+    private void setSkyVector(float sVector)
+    {
+        // Every object carrying the tag must also carry the component, otherwise GetComponent
+        // returns null and the call throws.
+        foreach (GameObject myObj in GameObject.FindGameObjectsWithTag("SkyDome"))
+        {
+            myObj.GetComponent<SkyDomeControl>().setVector(sVector);
+        }
+    }
+
+
+    //Light Controlers
+    private void colorClouds(int ccolor)
+    {
+        // Alpha is always 0; the receiving component decides whether alpha is used.
+        cloudcolor = new Color32((byte)ccolor, (byte)ccolor, (byte)ccolor, 0);
+        foreach (GameObject myObj in GameObject.FindGameObjectsWithTag("Cloud"))
+        {
+            myObj.GetComponent<Cloud>().setCloudColor(cloudcolor);
+        }
+    }
+    private void colorFog(int fcolor)
+    {
+        fogcolor = new Color32((byte)fcolor, (byte)fcolor, (byte)fcolor, 0);
+        foreach (GameObject myObj in GameObject.FindGameObjectsWithTag("Haze"))
+        {
+            myObj.GetComponent<Fogg>().setFogColor(fogcolor);
+        }
+    }
+    private void colorLeaves(int lcolor)
+    {
+        leavescolor = new Color32((byte)lcolor, (byte)lcolor, (byte)lcolor, 0);
+        foreach (GameObject myObj in GameObject.FindGameObjectsWithTag("Leaves"))
+        {
+            myObj.GetComponent<LeavesLightControl>().setLeavesColor(leavescolor);
+        }
+    }
+    private void lightTree(float intensity)
+    {
+        foreach (GameObject myObj in GameObject.FindGameObjectsWithTag("TreeLight"))
+        {
+            myObj.GetComponent<TreeLight>().setLightIntensiry(intensity);
+        }
+    }
+    private void sunLight(float intensity)
+    {
+        foreach (GameObject myObj in GameObject.FindGameObjectsWithTag("Sun"))
+        {
+            myObj.GetComponent<SunControl>().setLightIntensiry(intensity);
+        }
+    }
+    /// <summary>
+    /// With several tagged suns only the last one found is kept in sLigh.
+    /// </summary>
+    private void getSunLight()
+    {
+        foreach (GameObject myObj in GameObject.FindGameObjectsWithTag("Sun"))
+        {
+            sLigh = myObj.GetComponent<SunControl>().getLightIntensiry();
+        }
+    }
+    private void sunFlare(float size)
+    {
+        foreach (GameObject myObj in GameObject.FindGameObjectsWithTag("Sun"))
+        {
+            myObj.GetComponent<SunControl>().setSunSize(size);
+        }
+    }
+    
+    //Animal Controlers
+    private void controlFlock(bool fvisible)
+    {
+        // Flocks are found through the MainCamera tag, so each camera carrying that tag needs a
+        // FlockControl.
+        foreach (GameObject myObj in GameObject.FindGameObjectsWithTag("MainCamera"))
+        {
+            myObj.GetComponent<FlockControl>().setVisible(fvisible);
+        }
+    }
+    private void starsCount(float count)
+    {
+        foreach (GameObject myObj in GameObject.FindGameObjectsWithTag("Stars"))
+        {
+            myObj.GetComponent<StarBox>().setEmission(count);
+        }
+    }
+    private void starsRender(bool opt)
+    {
+        foreach (GameObject myObj in GameObject.FindGameObjectsWithTag("Stars"))
+        {
+            myObj.GetComponent<StarBox>().setRender(opt);
+        }
+    }
+
+    private void colorRain(int rcolor)
+    {
+        // Unlike the other colour helpers, rain keeps full alpha 255.
+        raincolor = new Color32((byte)rcolor, (byte)rcolor, (byte)rcolor, (byte)255);
+        foreach (GameObject myObj in GameObject.FindGameObjectsWithTag("Rain1"))
+        {
+            myObj.GetComponent<Rain1>().setRainColor(raincolor);
+        }
+    }
+}
