@@ -39,16 +39,16 @@ public class Fog : MonoBehaviour
         
     public void initWeather()
     {
-        _msNow = tc.msNow;
-        _sNow = tc.sNow;
-        _mNow = tc.mNow;
-        _dayMin = tc.dayMin;
-        _dayMinNow = tc.dayMinNow;
-        _nightMin = tc.nightMin;
-        _nightMinNow = tc.nightMinNow;
-        _daynightcheck = tc.daynightcheck;
-        _tSunrise = tc.tSunrise;
-        _tSunset = tc.tSunset;
+        _msNow = tc.get_msNow();
+        _sNow = tc.get_sNow();
+        _mNow = tc.get_mNow();
+        _dayMin = tc.get_dayMin();
+        _dayMinNow = tc.get_dayMinNow();
+        _nightMin = tc.get_nightMin();
+        _nightMinNow = tc.get_nightMinNow();
+        _daynightcheck = tc.get_daynightcheck();
+        _tSunrise = tc.get_tSunrise();
+        _tSunset = tc.get_tSunset();
 
         // Minutes, seconds and milliseconds are summed into one float, so every threshold below
         // compares against whole units of _mNow with the smaller parts as a fractional tail.
