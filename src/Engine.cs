@@ -165,8 +165,8 @@ public class Engine : MonoBehaviour
         //  Atmosphere 
         if (id >= 701 && id <= 741)
         {
-            // Only 741 gets the haze particles and no cloud layer; the rest of 701-740 falls back
-            // to rain lighting with clouds but no particles.
+            // Only 741 gets the haze particles and no cloud layer; the rest of 701-740 uses the mist
+            // lighting with clouds but no particles.
             if (id == 741)
             {
                 foreach (GameObject g in GameObject.FindGameObjectsWithTag("Weather"))
@@ -185,7 +185,7 @@ public class Engine : MonoBehaviour
             {
                 foreach (GameObject g in GameObject.FindGameObjectsWithTag("Weather"))
                 {
-                    g.GetComponent<Rain>().initWeather();
+                    g.GetComponent<Mist>().initWeather();
                 }
                 buildClouds(_cloudPerc);
                 SnowParticle.SetActive(false);
