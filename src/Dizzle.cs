@@ -170,7 +170,7 @@ public class Dizzle : MonoBehaviour {
 				float stars;
 				if(aSince>=6)
 				{
-					stars=((100/10-6)*(aSince-6));
+					stars=((100f/(10-6))*(aSince-6));
 					starsRender(true);
 				}
 				else

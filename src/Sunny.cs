@@ -209,10 +209,9 @@ public class Sunny : MonoBehaviour {
 				colorRain((int)rcolor);
 				float st;
 				if (tempnow >= 6) {
-					// Because the bracket is applied before the multiplication, this works out to
-					// (10−6)·(tempnow−6). For example, tempnow 8 gives 8. It does not scale up to
-					// the 100 stars used later at night.
-					st = ((100f/eveningTime)-6)*(tempnow-6);
+					// The count climbs to the night's 100 over the last four minutes: tempnow 8
+					// gives 50.
+					st = (100f/(eveningTime-6))*(tempnow-6);
 					starsRender(true);
 				}
 				else {

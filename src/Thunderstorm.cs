@@ -169,9 +169,9 @@ public class Thunderstorm : MonoBehaviour {
 				lightTree(0);
 				float st;
 				if (tempnow >= 8) {
-					// The bracket is applied first, so this is (2−8)·(tempnow−8). The result is
-					// zero or negative whenever tempnow is 8 or more.
-					st = ((20f/eveningTime)-8)*(tempnow-8);
+					// The count climbs to the night's 20 over the last two minutes: tempnow 9
+					// gives 10.
+					st = (20f/(eveningTime-8))*(tempnow-8);
 					starsRender(true);
 				}
 				else {
