@@ -5,7 +5,7 @@ using UnityEngine;
 /// <summary>
 /// The example host. It builds the scene, then reads lines from standard input: "Object method
 /// argument" delivers a message, "screen W H" sets the screen size and "frames N" runs N frames and
-/// prints what the scene then holds. Empty lines and lines from # on are skipped.
+/// prints what the scene then holds. Empty lines and lines that start with # are skipped.
 /// </summary>
 public static class Program
 {

@@ -133,7 +133,7 @@ namespace UnityEngine
 	/// </summary>
 	public static class Screen
 	{
-		public static int width = 1920;
-		public static int height = 1080;
+		public static int width;
+		public static int height;
 	}
 }
