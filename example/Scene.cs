@@ -5,7 +5,7 @@ using UnityEngine;
 /// <summary>
 /// The host's part of the scene, which a Unity scene file did: every component of src/ on an
 /// object, every public field that a component reads set to the object it means, and the tags that
-/// the presets search. Objects are made in the order their Updates are to run: the clock and the
+/// the presets search. Objects are made in the order their Updates are to run: the time and the
 /// weather first, then what the presets feed, then the texts. The example and the tests build
 /// this same scene.
 /// </summary>
