@@ -56,7 +56,7 @@ public static class Scene
 		Add<LeavesLightControl>("Leaves");
 		Blank(Add<LeavesSeason>("Leaves"));
 		SkyDomeControl skyDome = Add<SkyDomeControl>("SkyDome", "SkyDome");
-		engine._dome = skyDome._skydome = skyDome.transform;
+		skyDome._skydome = skyDome.transform;
 		for (int i = 0; i < 100; i += 10)
 		{
 			string name = "Clouds" + i.ToString("00");
@@ -131,8 +131,7 @@ public static class Scene
 			Set(panel, n + "tempL", Set(data, d + "L_label", Text(n + "tempL")));
 		}
 
-		NightTime night = Add<NightTime>("NightLight");
-		night.mlight = night.transform;
+		Add<NightTime>("NightLight");
 		Add<Rainbow>("Rainbow");
 		Add<Renderer>("Ground");
 		Add<ShaderChange>("Ground");
