@@ -267,9 +267,9 @@ public class Dizzle : MonoBehaviour {
 				sky.Day.MieMultiplier=0.0f;
 				sky.Day.Brightness=10;
 				
-				sky.Day.Haziness=(0.3f+(0.2f/(_dayMin-endAMid)*(_dayMin-(_dayMinNow+_sNow-aMid2))));
+				sky.Day.Haziness=(0.3f+(0.2f/(_dayMin-endAMid)*(_dayMin-endAMid-(_dayMinNow+_sNow-aMid2))));
 				
-				sky.Sun.LightIntensity=0.1f+(0.2f/(_dayMin-endAMid)*(_dayMin-(_dayMinNow+_sNow-aMid2)));
+				sky.Sun.LightIntensity=0.1f+(0.2f/(_dayMin-endAMid)*(_dayMin-endAMid-(_dayMinNow+_sNow-aMid2)));
 				sky.Sun.Coloring=0.5f;
 				sunLight(0.6f);
 				sunFlare(1f);

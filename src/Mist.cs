@@ -275,8 +275,8 @@ public class Mist : MonoBehaviour
                 sky.Day.Brightness = 10;
                 // Haze and sun intensity start near 0.5 and 0.3 and fall toward 0.3 and 0.1 as the
                 // day advances, meeting the sunset branch values.
-                sky.Day.Haziness = 0.3f + (0.2f/(_dayMin - dynitimer))*(_dayMin - (_dayMinNow + _sNow - rtime));
-                sky.Sun.LightIntensity = 0.1f + (0.2f/(_dayMin - dynitimer))*(_dayMin -(_dayMinNow + _sNow - rtime));
+                sky.Day.Haziness = 0.3f + (0.2f/(_dayMin - dynitimer))*(_dayMin - dynitimer - (_dayMinNow + _sNow - rtime));
+                sky.Sun.LightIntensity = 0.1f + (0.2f/(_dayMin - dynitimer))*(_dayMin - dynitimer -(_dayMinNow + _sNow - rtime));
                 sky.Sun.Coloring = 0.5f;
 
                 //Light Setting....

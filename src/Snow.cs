@@ -278,9 +278,9 @@ public class Snow : MonoBehaviour
 				sky.Day.MieMultiplier = 0f;
 				sky.Day.Brightness = 10;
 				// Haziness and sun intensity fall as the day progresses. With _dayMin = 100 and
-				// the elapsed term at 0, haziness is 0.3 + 0.2 / 80 * 100 = 0.55.
-				sky.Day.Haziness = 0.3f + (0.2f / (_dayMin - daySum) * (_dayMin - (_dayMinNow + _sNow - fadeNight) ) );
-				sky.Sun.LightIntensity = 0.1f + (0.2f / (_dayMin - daySum) * (_dayMin - (_dayMinNow + _sNow - fadeNight) ) );
+				// the elapsed term at 0, haziness is 0.3 + 0.2 / 80 * 80 = 0.5.
+				sky.Day.Haziness = 0.3f + (0.2f / (_dayMin - daySum) * (_dayMin - daySum - (_dayMinNow + _sNow - fadeNight) ) );
+				sky.Sun.LightIntensity = 0.1f + (0.2f / (_dayMin - daySum) * (_dayMin - daySum - (_dayMinNow + _sNow - fadeNight) ) );
 				sky.Sun.Coloring = 0.5f;
 
 				sunLight(0.6f);

@@ -303,8 +303,8 @@ public class Sunny : MonoBehaviour {
 				sky.Day.Brightness = 10;
 				// Haziness and sun intensity both shrink as the day goes on, from 0.5 and 0.3 down
 				// to 0.3 and 0.1.
-				sky.Day.Haziness = 0.3f + 0.2f/(_dayMin-aroundday) * (_dayMin-(_dayMinNow+_sNow-lighteve));
-				sky.Sun.LightIntensity = 0.1f + 0.2f/(_dayMin-aroundday) * (_dayMin-(_dayMinNow+_sNow-lighteve));
+				sky.Day.Haziness = 0.3f + 0.2f/(_dayMin-aroundday) * (_dayMin-aroundday-(_dayMinNow+_sNow-lighteve));
+				sky.Sun.LightIntensity = 0.1f + 0.2f/(_dayMin-aroundday) * (_dayMin-aroundday-(_dayMinNow+_sNow-lighteve));
 				sky.Sun.Coloring = 0.5f;
 				sunLight(0.6f);
 				sunFlare(1);

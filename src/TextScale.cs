@@ -36,9 +36,9 @@ public class TextScale : MonoBehaviour {
 			tmin=float.Parse(te.GetTempSize());
 		}
 		
-		// Each size step changes Ratio by one; size 10 gives Ratio 10, size 20 gives 0 and a
-		// division by zero in Update.
-		Ratio=10.0f+(10.0f-tmin);
+		// Each size step changes Ratio by one; size 10 gives Ratio 10, and from size 19 up Ratio
+		// stays 1, the whole short side.
+		Ratio=Mathf.Max(1.0f,10.0f+(10.0f-tmin));
 	}
 	
 }

@@ -25,6 +25,9 @@ public class TextTests
 		Assert.Equal(new Color32(90, 0, 0, 128), (Color32)shadow.material.color);
 		Assert.Equal(new Vector2(0, -1), shadow.pixelOffset);
 		Assert.Equal(new Vector2(1, 0), Scene.Find<GUIText>("ClockShadow_right").pixelOffset);
+		Host.Send("TextEngine SendClockSize 20");
+		FrameLoop.Run(1);
+		Assert.Equal(1080, clock.fontSize);
 	}
 
 	[Theory]
