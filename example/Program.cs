@@ -43,7 +43,7 @@ public static class Program
 		GUIText temperature = Scene.Find<GUIText>("Temperatur_Main");
 		GUITexture icon = Scene.Find<GUITexture>("Icon");
 		string[] layers = Enumerable.Range(0, 10).Select(i => "Clouds" + i + "0").Where(name => Scene.Find(name).activeSelf).ToArray();
-		Console.WriteLine($"--- frame report");
+		Console.WriteLine("--- frame report");
 		Console.WriteLine($"time: now {time.get_mNow() / 60:00}:{time.get_mNow() % 60:00}, sunrise {time.get_tSunrise()}, sunset {time.get_tSunset()}, {(time.get_daynightcheck() ? "day" : "night")}");
 		Console.WriteLine($"weather: code {weather.getWeatherID()}, cover {weather.getCloudsPerc()}%");
 		Console.WriteLine($"active: Rain {Shown("RainParticle")}, Snow {Shown("SnowParticle")}, Haze {Shown("HazeParticle")}, Lightning {Shown("Lightning")}");
