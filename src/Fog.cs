@@ -119,23 +119,23 @@ public class Fog : MonoBehaviour
 
                 // The integer division (99 - 20) is done before dividing by the float ntime, so
                 // the step is 79/15 per unit; at lftimer 15 clouds reach 99.
-                float m1 = 20 + ((99 - 20) / ntime)*lftimer;
-                colorClouds((int)m1);
+                float ccolor = 20 + ((99 - 20) / ntime)*lftimer;
+                colorClouds((int)ccolor);
                 //Light Setting....
                 sunLight(0);
                 sunFlare(0);
                 float lcolor = 20 + ((90 - 20) / ntime) * lftimer;
                 colorLeaves((int)lcolor);
-                float m2 = (0.1f / ntime) * lftimer;
-                lightTree(m2);
+                float li = (0.1f / ntime) * lftimer;
+                lightTree(li);
 
                 //Stars__________
                 starsRender(false);
                 starsCount(0);
                 // Fog brightens from 110 to 219 across the fade, matching the value used through
                 // the day branch below.
-                float m3 = (110 + ((219 - 110) / ntime) * lftimer);
-                colorFog((int)m3);
+                float fcolor = (110 + ((219 - 110) / ntime) * lftimer);
+                colorFog((int)fcolor);
             }
             // Both ends are inclusive, so aTime exactly equal to _tSunset + rtime is handled here
             // with lftimer 0, giving the night values 20 and 110.
@@ -158,11 +158,11 @@ public class Fog : MonoBehaviour
                 //Cloud-----------
                 sunLight(0);
                 sunFlare(0);
-                float c1 = 20 + ((99 - 20) / rtime) * lftimer;
-                colorClouds((int)c1);
+                float ccolor = 20 + ((99 - 20) / rtime) * lftimer;
+                colorClouds((int)ccolor);
                 //Light Setting....
-                float c2 = 20 + ((90 - 20) / rtime) * lftimer;
-                colorLeaves((int)c2);
+                float lcolor = 20 + ((90 - 20) / rtime) * lftimer;
+                colorLeaves((int)lcolor);
                 lightTree(0.0f);
 
                 //Stars__________
@@ -170,8 +170,8 @@ public class Fog : MonoBehaviour
                 starsCount(0);
                 // Fog goes from 160 at sunset to 110 at the end of the fade, not from 219; the
                 // sunset branch of the other half ends at 160 too.
-                float m5 = (110 + ((160 - 110) / rtime) * lftimer);
-                colorFog((int)m5);
+                float fcolor = (110 + ((160 - 110) / rtime) * lftimer);
+                colorFog((int)fcolor);
             }
             // The literal 10 equals rtime here, so this picks up right where the fade above stops.
             if (aTime > (_tSunset + 10))//night start
@@ -228,31 +228,28 @@ public class Fog : MonoBehaviour
                 sky.Sun.Coloring = 0.0f;
 
                 //Clouds
-                float m1 = 99;
-                colorClouds((int)m1);
+                colorClouds(99);
                 if (ltimer <= 1)
                 {
                     // Sun Light...
-                    float m2 = 0.6f * ltimer;
-                    sunLight(m2);
-                    float m3 = 0;
-                    sunFlare(m3);
+                    float li = 0.6f * ltimer;
+                    sunLight(li);
+                    sunFlare(0);
                     //Coloring
-                    float m4 = (90 + 106 * ltimer);
-                    colorLeaves((int)m4);
-                    float m5 = 0.3f * ltimer;
-                    lightTree(m5);
+                    float lcolor = (90 + 106 * ltimer);
+                    colorLeaves((int)lcolor);
+                    float li2 = 0.3f * ltimer;
+                    lightTree(li2);
                 }
                 else
                 {
                     sunLight(0.6f);
                     sunFlare(0);
-                    float m4 = 196;
-                    colorLeaves((int)m4);
+                    colorLeaves(196);
                     // Tree light continues from 0.3 at ltimer 1 to 0.5 at ltimer rtime, the day
                     // value.
-                    float m5 = 0.3f + (0.2f / (rtime - 1)) * (ltimer - 1);
-                    lightTree(m5);
+                    float li = 0.3f + (0.2f / (rtime - 1)) * (ltimer - 1);
+                    lightTree(li);
                 }
 
                  //Stars__________
@@ -265,8 +262,8 @@ public class Fog : MonoBehaviour
                 // The sky vector moves from 190 toward 210 across the day; with _dayMin 100 the
                 // span is 80, so each unit adds 0.25, and the integer 20 divided by the float span
                 // stays fractional.
-                float m6 = 190 + (20 / (_dayMin - dynitimer))*(_dayMinNow + _sNow - rtime);
-                setSkyVector(m6);
+                float skyAngle = 190 + (20 / (_dayMin - dynitimer))*(_dayMinNow + _sNow - rtime);
+                setSkyVector(skyAngle);
                 // Sky Control
                 sky.Cycle.TimeOfDay = 5.0f;
                 sky.Day.RayleighMultiplier = 1.0f;
@@ -277,17 +274,13 @@ public class Fog : MonoBehaviour
                 sky.Sun.Coloring = 0.0f;
 
                 //Light Setting....
-                float m2 = 0.6f;
-                sunLight(m2);
-                float m3 = 0;
-                sunFlare(m3);
+                sunLight(0.6f);
+                sunFlare(0);
 
                 //Cloud
-                float m4 = 99;
-                colorClouds((int)m4);
+                colorClouds(99);
                 //Foliage Color
-                float m5 = 196;
-                colorLeaves((int)m5);
+                colorLeaves(196);
                 lightTree(0.5f);
 
                 //Stars__________
@@ -313,37 +306,34 @@ public class Fog : MonoBehaviour
                 sky.Sun.Coloring = 0.0f;
 
                 //Cloud
-                float m1 = 99;
-                colorClouds((int)m1);
+                colorClouds(99);
                 // Only the final unit before sunset, where gtimer is at most 1, ramps the sun,
                 // leaves and fog down toward their dusk values.
                 if (rgtimer >= 14)
                 {
                     // Sun Light...
-                    float m2 = 0.6f * gtimer;
-                    sunLight(m2);
-                    float m3 = 0;
-                    sunFlare(m3);
+                    float li = 0.6f * gtimer;
+                    sunLight(li);
+                    sunFlare(0);
                     //Coloring
-                    float m4 = (90 + 106 * gtimer);
-                    colorLeaves((int)m4);
-                    float m5 = 0.3f * gtimer;
-                    lightTree(m5);
+                    float lcolor = (90 + 106 * gtimer);
+                    colorLeaves((int)lcolor);
+                    float li2 = 0.3f * gtimer;
+                    lightTree(li2);
 
                     // At gtimer 1 fog is 219 and at gtimer 0 it is 160, the value the post-sunset
                     // fade starts from.
-                    float c5 = (160 + 59 * gtimer);
-                    colorFog((int)c5);
+                    float fcolor = (160 + 59 * gtimer);
+                    colorFog((int)fcolor);
                 }
                 else
                 {
                     sunLight(0.6f);
                     sunFlare(0);
-                    float m4 = 196;
-                    colorLeaves((int)m4);
+                    colorLeaves(196);
                     // Tree light eases from 0.5 at gtimer ntime down to 0.3 at gtimer 1.
-                    float m5 = 0.3f + (0.2f / (ntime - 1)) * (gtimer - 1);
-                    lightTree(m5);
+                    float li = 0.3f + (0.2f / (ntime - 1)) * (gtimer - 1);
+                    lightTree(li);
 
                     colorFog(219);
                 }  

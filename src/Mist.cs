@@ -115,15 +115,15 @@ public class Mist : MonoBehaviour
                 sky.Sun.LightIntensity = 0.3f;
                 sky.Sun.Coloring = 0.5f;
 
-                float m1 = 20 + ((170 - 20) / ntime)*lftimer;
-                colorClouds((int)m1);
+                float ccolor = 20 + ((170 - 20) / ntime)*lftimer;
+                colorClouds((int)ccolor);
                 //Light Setting....
                 sunLight(0);
                 sunFlare(0);
                 float lcolor = 20 + ((90 - 20) / ntime) * lftimer;
                 colorLeaves((int)lcolor);
-                float m2 = (0.1f / ntime) * lftimer;
-                lightTree(m2);
+                float li = (0.1f / ntime) * lftimer;
+                lightTree(li);
 
                 //Stars__________
                 float sStar; 
@@ -137,8 +137,8 @@ public class Mist : MonoBehaviour
                 starsRender(true);
                 starsCount(sStar);
                 // Rain brightens from 50 to 255, the daytime value.
-                float m3 = (50 + ((255 - 50) / ntime) * lftimer);
-                colorRain((int)m3);
+                float rcolor = (50 + ((255 - 50) / ntime) * lftimer);
+                colorRain((int)rcolor);
             }
             if (aTime >= _tSunset && aTime <= (_tSunset + rtime)) // day ending1
             {
@@ -160,10 +160,10 @@ public class Mist : MonoBehaviour
                 //Cloud-----------
                 sunLight(0);
                 sunFlare(0);
-                float c1 = 20 + ((150 - 20) / rtime) * lftimer;
-                colorClouds((int)c1);
-                float c2 = 20 + ((90 - 20) / rtime) * lftimer;
-                colorLeaves((int)c2);
+                float ccolor = 20 + ((150 - 20) / rtime) * lftimer;
+                colorClouds((int)ccolor);
+                float lcolor = 20 + ((90 - 20) / rtime) * lftimer;
+                colorLeaves((int)lcolor);
                 lightTree(0.0f);
 
                 //Stars__________
@@ -177,8 +177,8 @@ public class Mist : MonoBehaviour
                 }
                 else { sStar = 0; starsRender(false); }
                 starsCount(sStar);
-                float m5 = (50 + ((100 - 50) / rtime) * lftimer);
-                colorRain((int)m5);
+                float rcolor = (50 + ((100 - 50) / rtime) * lftimer);
+                colorRain((int)rcolor);
             }
             // The literal 10 equals rtime, so night picks up where the fade ends.
             if (aTime > (_tSunset + 10) )//night start
@@ -231,30 +231,28 @@ public class Mist : MonoBehaviour
                 sky.Sun.LightIntensity = 0.3f;
                 sky.Sun.Coloring = 0.5f;
                 //Clouds
-                float m1 = 170+((210-170)/rtime)*ltimer;
-                colorClouds((int)m1);
+                float ccolor = 170+((210-170)/rtime)*ltimer;
+                colorClouds((int)ccolor);
 
                 if (ltimer <= 1)
                 {
                     // Sun Light...
-                    float m2 = 0.6f * ltimer;
-                    sunLight(m2);
-                    float m3 = 0;
-                    sunFlare(m3);
+                    float li = 0.6f * ltimer;
+                    sunLight(li);
+                    sunFlare(0);
                    //Coloring
-                    float m4 = (90 + 106 * ltimer);
-                    colorLeaves((int)m4);
-                    float m5 = 0.3f * ltimer;
-                    lightTree(m5);
+                    float lcolor = (90 + 106 * ltimer);
+                    colorLeaves((int)lcolor);
+                    float li2 = 0.3f * ltimer;
+                    lightTree(li2);
                 }
                 else
                 {
                     sunLight(0.6f);
                     sunFlare(0);
-                    float m4 = 196;
-                    colorLeaves((int)m4);
-                    float m5 = 0.3f + (0.2f / (rtime - 1)) * (ltimer - 1);
-                    lightTree(m5);
+                    colorLeaves(196);
+                    float li = 0.3f + (0.2f / (rtime - 1)) * (ltimer - 1);
+                    lightTree(li);
                 }
 
                  //Stars__________
@@ -266,8 +264,8 @@ public class Mist : MonoBehaviour
             {
                 // Sky vector moves from 190 toward 210 across the daytime span, which excludes the
                 // two fades of length ntime and rtime.
-                float m6 = 190 + (20 / (_dayMin - dynitimer))*(_dayMinNow + _sNow - rtime);
-                setSkyVector(m6);
+                float skyAngle = 190 + (20 / (_dayMin - dynitimer))*(_dayMinNow + _sNow - rtime);
+                setSkyVector(skyAngle);
                 // Sky Control
                 sky.Cycle.TimeOfDay = 6.1f;
                 sky.Day.RayleighMultiplier = 1.0f;
@@ -280,17 +278,13 @@ public class Mist : MonoBehaviour
                 sky.Sun.Coloring = 0.5f;
 
                 //Light Setting....
-                float m2 = 0.6f;
-                sunLight(m2);
-                float m3 = 0;
-                sunFlare(m3);
+                sunLight(0.6f);
+                sunFlare(0);
     
                 //Cloud
-                float m4 = 210;
-                colorClouds((int)m4);
+                colorClouds(210);
                 //Foliage Color
-                float m5 = 196;
-                colorLeaves((int)m5);
+                colorLeaves(196);
                 lightTree(0.5f);
 
                 //Stars__________
@@ -316,34 +310,31 @@ public class Mist : MonoBehaviour
                 sky.Sun.Coloring = 0.5f+(0.1f/ntime)*rgtimer;
 
                 //Cloud
-                float m1 = 210;
-                colorClouds((int)m1);
+                colorClouds(210);
                 // Only the last unit before sunset ramps sun, leaves and rain down; rain ends at
                 // 100, the value the post-sunset fade starts from.
                 if (rgtimer >= 14)
                 {
                     // Sun Light...
-                    float m2 = 0.6f * gtimer;
-                    sunLight(m2);
-                    float m3 = 0;
-                    sunFlare(m3);
+                    float li = 0.6f * gtimer;
+                    sunLight(li);
+                    sunFlare(0);
                     //Coloring
-                    float m4 = (90 + 106 * gtimer);
-                    colorLeaves((int)m4);
-                    float m5 = 0.3f * gtimer;
-                    lightTree(m5);
-                    float m6 = (100 + 155 * gtimer);
-                    colorRain((int)m6);
+                    float lcolor = (90 + 106 * gtimer);
+                    colorLeaves((int)lcolor);
+                    float li2 = 0.3f * gtimer;
+                    lightTree(li2);
+                    float rcolor = (100 + 155 * gtimer);
+                    colorRain((int)rcolor);
                 }
                 else
                 {
                     sunLight(0.6f);
                     sunFlare(0);
-                    float m4 = 196;
-                    colorLeaves((int)m4);
+                    colorLeaves(196);
                     // Tree light eases from 0.5 at gtimer ntime to 0.3 at gtimer 1.
-                    float m5 = 0.3f + (0.2f / (ntime - 1)) * (gtimer - 1);
-                    lightTree(m5);
+                    float li = 0.3f + (0.2f / (ntime - 1)) * (gtimer - 1);
+                    lightTree(li);
                     colorRain(255);
                 }  
 
