@@ -236,8 +236,7 @@ public class Rain : MonoBehaviour
 				sky.Sun.LightIntensity = 0.3f;
 				sky.Sun.Coloring = 0f;
 
-				float vCloud = 99;
-				colorClouds((int)vCloud);
+				colorClouds(99);
 				
 				// In the first unit the sun goes 0 -> 0.6, leaves 90 -> 196 and tree light 0 ->
 				// 0.3. After that, tree light climbs 0.3 -> 0.5 by fn = 5, which meets the
@@ -246,8 +245,7 @@ public class Rain : MonoBehaviour
 					float sLight = 0.6f * fn;
 					sunLight(sLight);
 
-					float sFlare = 0f;
-					sunFlare(sFlare);
+					sunFlare(0f);
 					
 					float vLeaves = 90 + 106 * fn;
 					colorLeaves((int)vLeaves);
@@ -258,8 +256,7 @@ public class Rain : MonoBehaviour
 				else {
 					sunLight(0.6f);
 					sunFlare(0);
-					float vLeaves = 196;
-					colorLeaves((int)vLeaves);
+					colorLeaves(196);
 					
 					float lvTree = 0.3f + ( 0.2f / (fadeNight - 1) * (fn - 1));
 					lightTree(lvTree);
@@ -311,14 +308,12 @@ public class Rain : MonoBehaviour
 				sky.Day.Haziness = 0.5f;
 				sky.Sun.LightIntensity = 0.3f;
 				sky.Sun.Coloring = 0f;
-				float vCloud = 99;
-				colorClouds((int)vCloud);
+				colorClouds(99);
 				
 				if(fdnow >= 14f) {
 					float sLight = 0.6f * fd;
 					sunLight(sLight);
-					float sFlare = 0f;
-					sunFlare(sFlare);
+					sunFlare(0f);
 					float vLeaves = 90 + 106 * fd;
 					colorLeaves((int)vLeaves);
 					float lValue = 0.3f * fd;
@@ -329,8 +324,7 @@ public class Rain : MonoBehaviour
 				else {
 					sunLight(0.6f);
 					sunFlare(0f);
-					float vLeaves = 196;
-					colorLeaves((int)vLeaves);
+					colorLeaves(196);
 					float lValue = 0.3f + (0.2f / (fadeDay - 1) * (fd - 1));
 					lightTree(lValue);
 					colorRain(255);

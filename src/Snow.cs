@@ -247,8 +247,7 @@ public class Snow : MonoBehaviour
 				if(fn <= 1f){
 					float sLight = 0.6f * fn;
 					sunLight(sLight);
-					float sFlare = 0f;
-					sunFlare(sFlare);
+					sunFlare(0f);
 					float vLeaves = 90 + 106 * fn;
 					colorLeaves((int)vLeaves);
 					float lvTree = 0.3f * fn;
@@ -257,8 +256,7 @@ public class Snow : MonoBehaviour
 				else {
 					sunLight(0.6f);
 					sunFlare(0);
-					float vLeaves = 196;
-					colorLeaves((int)vLeaves);
+					colorLeaves(196);
 					float lvTree = 0.3f + ( 0.2f / (fadeNight - 1) * (fn - 1));
 					lightTree(lvTree);
 				}
@@ -318,8 +316,7 @@ public class Snow : MonoBehaviour
 				if(fdnow >= 14f) {
 					float sLight = 0.6f * fd;
 					sunLight(sLight);
-					float sFlare = 0f;
-					sunFlare(sFlare);
+					sunFlare(0f);
 					float vLeaves = 90 + 106 * fd;
 					colorLeaves((int)vLeaves);
 					float lValue = 0.3f * fd;
@@ -330,8 +327,7 @@ public class Snow : MonoBehaviour
 				else {
 					sunLight(0.6f);
 					sunFlare(0f);
-					float vLeaves = 196;
-					colorLeaves((int)vLeaves);
+					colorLeaves(196);
 					float lValue = 0.3f + (0.2f / (fadeDay - 1) * (fd - 1));
 					lightTree(lValue);
 					colorRain(255);

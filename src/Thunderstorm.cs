@@ -224,13 +224,11 @@ public class Thunderstorm : MonoBehaviour {
 						sky.Day.Haziness = 0.5f;
 						sky.Sun.LightIntensity = 0.3f;
 						sky.Sun.Coloring = 0.0f;
-						float ccolor = 59f;
-						colorClouds((int)ccolor);
+						colorClouds(59);
 						if(tempnow <= 1) {
 							float li = 0.6f * tempnow;
 							sunLight(li);
-							float sflare = 0f;
-							sunFlare(sflare);
+							sunFlare(0f);
 							float lcolor = 90 + 106*tempnow;
 							colorLeaves((int)lcolor);
 							float li2 = 0.3f * tempnow;
@@ -239,8 +237,7 @@ public class Thunderstorm : MonoBehaviour {
 						else {
 							sunLight(0.6f);
 							sunFlare(0f);
-							float lcolor = 196;
-							colorLeaves((int)lcolor);
+							colorLeaves(196);
 							float li = 0.3f + 0.2f/(lighteve-1)*(tempnow-1);
 							lightTree(li);
 						}
@@ -251,10 +248,9 @@ public class Thunderstorm : MonoBehaviour {
 					
 					if(aTime >=  (_tSunrise+lighteve) && aTime < _tSunset-lightmorning) {
 					
-						// This local variable hides the skycolor field. Across the main day it
-						// tilts the dome from 190 to 210.
-						float skycolor = 190+(20f/(_dayMin-aroundday))*(_dayMinNow+_sNow-lighteve);
-						setSkyVector(skycolor);
+						// Across the main day it tilts the dome from 190 to 210.
+						float skyAngle = 190+(20f/(_dayMin-aroundday))*(_dayMinNow+_sNow-lighteve);
+						setSkyVector(skyAngle);
 						sky.Cycle.TimeOfDay = 5;
 						sky.Day.RayleighMultiplier = 1;
 						sky.Day.Brightness = 5;
@@ -292,8 +288,7 @@ public class Thunderstorm : MonoBehaviour {
 						if(tran >= (lightmorning-1)) {
 							float li = 0.6f * tempnow;
 							sunLight(li);
-							float sflare = 0f;
-							sunFlare(sflare);
+							sunFlare(0f);
 							float lcolor = 90 + 106*tempnow;
 							colorLeaves((int)lcolor);
 							float li2 = 0.3f * tempnow;
@@ -304,8 +299,7 @@ public class Thunderstorm : MonoBehaviour {
 						else {
 							sunLight(0.6f);
 							sunFlare(0f);
-							float lcolor = 196;
-							colorLeaves((int)lcolor);
+							colorLeaves(196);
 							float li = 0.3f + 0.2f/(lightmorning-1)*(tempnow-1);
 							lightTree(li);
 							colorRain(255);
