@@ -232,10 +232,10 @@ public class Dizzle : MonoBehaviour {
 				colorClouds((int)ccolor);
 				if(aSince<=1)
 				{
-					float sg=(0.6f)*aSince;
-					sunLight(sg);
-					float sg2=(0.6f+0.4f*aSince);
-					sunFlare(sg2);
+					float sLight=(0.6f)*aSince;
+					sunLight(sLight);
+					float sFlare=(0.6f+0.4f*aSince);
+					sunFlare(sFlare);
 					float lcolor=90+(65)*aSince;
 					colorLeaves((int)lcolor);
 					float lightIn=0.3f*aSince;
@@ -302,10 +302,10 @@ public class Dizzle : MonoBehaviour {
 				
 				if(aS<=1)
 				{
-					float sg=(0.6f)*aS;
-					sunLight(sg);
-					float sg2=(0.6f+0.4f*aS);
-					sunFlare(sg2);
+					float sLight=(0.6f)*aS;
+					sunLight(sLight);
+					float sFlare=(0.6f+0.4f*aS);
+					sunFlare(sFlare);
 					float lcolor=90+(75)*aS;
 					colorLeaves((int)lcolor);
 					float lightIn=0.3f*aS;
@@ -334,9 +334,9 @@ public class Dizzle : MonoBehaviour {
 	void setSkyVector(float sVector)
 	{
 		GameObject[] skyDome=GameObject.FindGameObjectsWithTag("SkyDome");
-		foreach(GameObject sky in skyDome)
+		foreach(GameObject dome in skyDome)
 			{
-			sky.GetComponent<SkyDomeControl>().setVector(sVector);
+			dome.GetComponent<SkyDomeControl>().setVector(sVector);
 			}
 	}
 	
