@@ -65,13 +65,13 @@ public class ChangeColor : MonoBehaviour
 						// only before sunrise.
 						float a = _tSunrise - (_mNow + _sNow);
 							// Within the last hour before sunrise the sky time ramps from 4.5 to
-							// 5.5, since 0.0166666678 is 1/60 (a=60 gives 4.5, a=30 gives 5.0).
+							// 5.5, 1/60 per minute (a=60 gives 4.5, a=30 gives 5.0).
 							if (a <= 60f && a > 0f){
-									sky.Cycle.TimeOfDay = 0.0166666678f * (60f-a) + 4.5f;
+									sky.Cycle.TimeOfDay = 1f/60 * (60f-a) + 4.5f;
 									sky.Sun.Coloring = 0.3f;
 									sky.Day.Haziness = 0.5f;
 							} else if (_nightMinNow + _sNow < 15) {
-									sky.Cycle.TimeOfDay = 0.0333333351f * (_nightMinNow + _sNow) + 19f;
+									sky.Cycle.TimeOfDay = 1f/30 * (_nightMinNow + _sNow) + 19f;
 									sky.Day.Haziness = 0.5f;
 									sky.Sun.Coloring = 0.5f;
 							} else {
@@ -91,9 +91,9 @@ public class ChangeColor : MonoBehaviour
 								// In the last hour before sunset the sky time ramps 17 to 19 (1/30
 								// per minute) and haziness rises from 0 to 0.5 (1/120 per minute).
 								if (a <= 60f){
-										sky.Cycle.TimeOfDay = 0.0333333351f * (60f - a) + 17f;
+										sky.Cycle.TimeOfDay = 1f/30 * (60f - a) + 17f;
 										sky.Sun.Coloring = 0.3f;
-										sky.Day.Haziness = 0.008333334f * (60 - a);
+										sky.Day.Haziness = 1f/120 * (60 - a);
 								} else {
 										// Midday maps the day minutes onto sky time 6 to 17; with
 										// _dayMin 720 and _dayMinNow 330 this gives 11/660*330+6 =

@@ -65,8 +65,8 @@ public class DayTime : MonoBehaviour
 		/// </summary>
 		void setDaylight(){
 				Vector3 pos = transform.position;
-				float a = (float)_dayMin2;
-				float b = (float)_dayMinNow + _sNow;
+				float a = _dayMin2;
+				float b = _dayMinNow + _sNow;
 				// With _dayMin2 600 and 300 minutes elapsed, x = 6/600*300 - 6 = -3. A _dayMin2 of
 				// zero gives an infinite or NaN position.
 				float x = (-6 / a * b * -1 + -6);

@@ -48,8 +48,8 @@ public class NightTime : MonoBehaviour {
 		
 		// x rises linearly from -33 (landscape) or -18 (portrait) to 0 as minutes reach
 		// _nightMin2. Halfway through in landscape, x is -16.5.
-		float now_vector = (float)_nightMin2;
-		float now_now = (float)_nightMinNow + _sNow + _msNow;
+		float now_vector = _nightMin2;
+		float now_now = _nightMinNow + _sNow + _msNow;
 		float set_now;
 		if (Screen.width > Screen.height) {
 			//横屏

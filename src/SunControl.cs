@@ -38,7 +38,6 @@ public class SunControl : MonoBehaviour {
 		_daynightcheck = tc.get_daynightcheck();
 		_dayMin2 = tc.get_dayMin2();
 		_dayMinNow = tc.get_dayMinNow();
-		_daynightcheck = tc.get_daynightcheck();
 		
 		// Keeps facing Target every frame, night included.
 		Sun.LookAt(Target);

@@ -26,7 +26,7 @@ public class TimeControl : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		hs=(HomeSwitch)FindObjectOfType(typeof(HomeSwitch));;
+		hs=(HomeSwitch)FindObjectOfType(typeof(HomeSwitch));
 	}
 	
 	// Update is called once per frame
