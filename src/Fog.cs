@@ -173,8 +173,8 @@ public class Fog : MonoBehaviour
                 float fcolor = (110 + ((160 - 110) / rtime) * lftimer);
                 colorFog((int)fcolor);
             }
-            // The literal 10 equals rtime here, so this picks up right where the fade above stops.
-            if (aTime > (_tSunset + 10))//night start
+            // This picks up right where the fade above stops.
+            if (aTime > (_tSunset + rtime))//night start
             {
                 setSkyVector(210);
                 //Sky Control

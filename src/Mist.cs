@@ -180,8 +180,8 @@ public class Mist : MonoBehaviour
                 float rcolor = (50 + ((100 - 50) / rtime) * lftimer);
                 colorRain((int)rcolor);
             }
-            // The literal 10 equals rtime, so night picks up where the fade ends.
-            if (aTime > (_tSunset + 10) )//night start
+            // Night picks up where the fade ends.
+            if (aTime > (_tSunset + rtime) )//night start
             {
                 setSkyVector(210);
                 //Sky Control

@@ -190,9 +190,8 @@ public class Rain : MonoBehaviour
 				colorRain((int)vRain);
 			}
 
-			// The literal 10 equals fadeSunset, so this night branch starts exactly where the dusk
-			// window ends.
-			if(aTime > _tSunset + 10){
+			// This night branch starts exactly where the dusk window ends.
+			if(aTime > _tSunset + fadeSunset){
 				setSkyVector(210);
 				sky.Cycle.TimeOfDay = 4.5f;
 

@@ -191,8 +191,8 @@ public class Snow : MonoBehaviour
 				colorRain((int)vRain);
 			}
 
-			// The literal 10 matches fadeSunset, so night begins right after the dusk window.
-			if(aTime > _tSunset + 10){
+			// Night begins right after the dusk window.
+			if(aTime > _tSunset + fadeSunset){
 				setSkyVector(210);
 				sky.Cycle.TimeOfDay = 4.5f;
 

@@ -221,9 +221,9 @@ public class Sunny : MonoBehaviour {
 				starsCount(st);
 			}
 		
-			// The literal 10 equals eveningTime. Exactly at _tSunset+10 the dusk window has
-			// already handled the frame, so the two windows do not overlap.
-			if(aTime > _tSunset+10) {
+			// Exactly at _tSunset+eveningTime the dusk window has already handled the frame, so
+			// the two windows do not overlap.
+			if(aTime > _tSunset+eveningTime) {
 				// The sky clock goes from 19.5 up to 24 as the time approaches minute 1440, the
 				// end of the day.
 				sky.Cycle.TimeOfDay = 19.5f + (4.5f/(1440-_tSunset-eveningTime)) * (aTime - _tSunset-eveningTime);

@@ -183,7 +183,7 @@ public class Thunderstorm : MonoBehaviour {
 				colorRain((int)rcolor);
 			}
 		
-			if(aTime > _tSunset+10) {
+			if(aTime > _tSunset+eveningTime) {
 				setSkyVector(210.0f);
 				sky.Cycle.TimeOfDay = 4.5f;
 				sky.Day.RayleighMultiplier = 1;
